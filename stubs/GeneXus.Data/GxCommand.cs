@@ -41,7 +41,7 @@ namespace GeneXus.Data.NTier.ADO
 				command.ExecuteNonQuery( );
 				return 0;
 			}
-			catch ( SqliteException e ) when ( e.SqliteExtendedErrorCode == 1555 )
+			catch ( SqliteException e ) when ( e.SqliteExtendedErrorCode == SQLitePCL.raw.SQLITE_CONSTRAINT_PRIMARYKEY )
 			{
 				return 1;
 			}
